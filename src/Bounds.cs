@@ -100,7 +100,7 @@ namespace Mandeldot {
         public MandelbrotSquareBounds(
             double realMin, double imaginaryMin, double side
             ) : this() {
-            if (Side < 0) {
+            if (side < 0) {
                 throw new ArgumentOutOfRangeException(
                     "side", 
                     "side must be non-negative");

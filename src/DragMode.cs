@@ -3,5 +3,5 @@ namespace Mandeldot
     /// <summary>
     /// How a mouse drag is read: zoom box from its center, zoom box from a corner, or panning.
     /// </summary>
-    enum DragMode { FromCenter, FromCorner, Pan }
+    public enum DragMode { FromCenter, FromCorner, Pan }
 }

@@ -5,6 +5,9 @@ using System.Threading.Tasks;
 using System.Collections.Concurrent;
 using Harveyosity.Util;
 using System.Linq;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 
 namespace Mandeldot
 {
@@ -20,9 +23,10 @@ namespace Mandeldot
 
     /// <summary>
     /// Renders the Mandelbrot set into a buffer of iteration counts, one row per work item. Rows
-    /// already finished are kept between renders while the settings stay equal.
+    /// already finished are kept between renders while the settings stay equal. The rows are
+    /// also coloured into an image as they are reported, for drawing and saving.
     /// </summary>
-    public sealed class MandelbrotRenderer
+    public sealed class MandelbrotRenderer : IDisposable
     {
         private struct RectangleD : IEquatable<RectangleD>
         {
@@ -78,6 +82,11 @@ namespace Mandeldot
         }
 
         public event EventHandler<RenderUpdateEventArgs> RenderUpdate;
+
+        /// <summary>
+        /// Raised on the thread that called RenderAsync when a render ends, finished or cancelled.
+        /// </summary>
+        public event EventHandler<EventArgs> Done;
 
         /// <summary>
         /// The output settings of this MandelbrotRenderer. These settings are *not* the same settings that
@@ -183,7 +192,11 @@ namespace Mandeldot
             // RenderUpdate handlers run on the thread that called RenderAsync rather than on the
             // workers.
             IProgress<RenderUpdateEventArgs> progress =
-                new Progress<RenderUpdateEventArgs>(e => this.RenderUpdate.Raise(this, e));
+                new Progress<RenderUpdateEventArgs>(e =>
+                {
+                    _FillImage(e.Invalid);
+                    this.RenderUpdate.Raise(this, e);
+                });
 
             try
             {
@@ -195,6 +208,7 @@ namespace Mandeldot
                 _renderCancel.Dispose();
                 _renderCancel = null;
                 _renderTask = null;
+                Misc.Raise(Done, this);
             }
         }
 
@@ -212,6 +226,56 @@ namespace Mandeldot
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Cancels a running render and frees the image.
+        /// </summary>
+        public void Dispose()
+        {
+            CancelRender();
+            lock (_imageLock)
+            {
+                _disposed = true;
+                if (_image != null)
+                {
+                    _image.Dispose();
+                    _image = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Draws the image rendered so far, scaled into the rectangle.
+        /// </summary>
+        public void Draw(Graphics gfx, Rectangle rect)
+        {
+            lock (_imageLock)
+            {
+                if (_image != null)
+                    gfx.DrawImage(_image, rect);
+            }
+        }
+
+        public void SaveBmp(string path)
+        {
+            lock (_imageLock) _image.Save(path, ImageFormat.Bmp);
+        }
+
+        public void SavePng(string path)
+        {
+            lock (_imageLock) _image.Save(path, ImageFormat.Png);
+        }
+
+        /// <param name="quality">The quality of the jpeg from 0 (lowest) to 100 (highest).</param>
+        public void SaveJpeg(string path, int quality)
+        {
+            var codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
+            using (var parameters = new EncoderParameters(1))
+            {
+                parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)quality);
+                lock (_imageLock) _image.Save(path, codec, parameters);
+            }
         }
 
 
@@ -298,6 +362,15 @@ namespace Mandeldot
         private bool[] _rowIsComplete;
         private RectangleD _drawBounds;
 
+        private readonly object _imageLock = new object();
+        private Bitmap _image;
+        private bool _disposed;
+
+        /// <summary>
+        /// A rainbow of 16 hues from red through violet, as ARGB values.
+        /// </summary>
+        private static readonly int[] _rainbow = Enumerable.Range(0, 16).Select(i => _HueToArgb(i * 6.0 / 16)).ToArray();
+
         private void _RunTask(IProgress<RenderUpdateEventArgs> progress, CancellationToken cancelToken, string threadName)
         {
             // Pool threads are reused and a thread's Name can be set only once, so a second
@@ -349,6 +422,68 @@ namespace Mandeldot
             }
         }
 
+
+        /// <summary>
+        /// Colours the reported rows from the iteration buffer, as WpfBitmapRenderShim colours its
+        /// bitmap: the rainbow rotated by ColorOffset, and black where a point reached
+        /// MaxIterations.
+        /// </summary>
+        private void _FillImage(Int32Rect invalid)
+        {
+            var settings = _currentRenderSettings;
+            int width = (int)settings.Size.Width, height = (int)settings.Size.Height;
+            int offset = settings.ColorOffset % _rainbow.Length;
+
+            lock (_imageLock)
+            {
+                // Reports still queued when the renderer is disposed are dropped.
+                if (_disposed)
+                    return;
+
+                if (_image == null || _image.Width != width || _image.Height != height)
+                {
+                    if (_image != null)
+                        _image.Dispose();
+                    _image = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+                }
+
+                var data = _image.LockBits(new Rectangle(invalid.X, invalid.Y, invalid.Width, invalid.Height),
+                    ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+                try
+                {
+                    var row = new int[invalid.Width];
+                    for (int y = 0; y < invalid.Height; y++)
+                    {
+                        for (int x = 0; x < invalid.Width; x++)
+                        {
+                            int iterations = _computeBuffer[invalid.X + x, invalid.Y + y];
+                            row[x] = iterations < settings.MaxIterations
+                                ? _rainbow[(iterations + offset) % _rainbow.Length]
+                                : Color.Black.ToArgb();
+                        }
+
+                        Marshal.Copy(row, 0, data.Scan0 + data.Stride * y, row.Length);
+                    }
+                }
+                finally
+                {
+                    _image.UnlockBits(data);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A fully saturated colour for a hue from 0 (red) to 6 (red again).
+        /// </summary>
+        private static int _HueToArgb(double hue)
+        {
+            Func<int, int> channel = k =>
+            {
+                double n = (k + hue) % 6;
+                return (int)(255 * (1 - Math.Max(0, Math.Min(1, Math.Min(n, 4 - n)))));
+            };
+            return Color.FromArgb(channel(5), channel(3), channel(1)).ToArgb();
+        }
 
         #region Private utils: point <-> complex conversion, complex iteration
 

@@ -30,6 +30,17 @@ namespace Mandeldot
         [DataMember]
         public MandelbrotSquareBounds Bounds { get; private set; }
 
+        /// <summary>
+        /// The number of threads the image is rendered on.
+        /// </summary>
+        [DataMember]
+        public int ThreadCount { get; private set; }
+
+        /// <summary>
+        /// How far the colour table is rotated.
+        /// </summary>
+        [DataMember]
+        public int ColorOffset { get; private set; }
 
         /// <summary>
         /// Create a new MandelbrotSettings object with the parameters specified.
@@ -44,9 +55,19 @@ namespace Mandeldot
         }
 
         /// <summary>
+        /// Create a new MandelbrotSettings object with the parameters specified.
+        /// </summary>
+        public MandelbrotSettings(Size size, int iterations, MandelbrotSquareBounds bounds, int threadCount, int colorOffset)
+            : this(size, iterations, bounds)
+        {
+            ThreadCount = threadCount;
+            ColorOffset = colorOffset;
+        }
+
+        /// <summary>
         /// Copy constructor.
         /// </summary>
-        public MandelbrotSettings(MandelbrotSettings settings) : this(settings.Size, settings.MaxIterations, settings.Bounds) { }
+        public MandelbrotSettings(MandelbrotSettings settings) : this(settings.Size, settings.MaxIterations, settings.Bounds, settings.ThreadCount, settings.ColorOffset) { }
 
 
         /// <summary>
@@ -54,7 +75,7 @@ namespace Mandeldot
         /// </summary>
         public virtual MandelbrotSettings SetSize(Size size)
         {
-            return new MandelbrotSettings(size, this.MaxIterations, this.Bounds);
+            return new MandelbrotSettings(size, this.MaxIterations, this.Bounds, this.ThreadCount, this.ColorOffset);
         }
 
         /// <summary>
@@ -62,7 +83,7 @@ namespace Mandeldot
         /// </summary>
         public virtual MandelbrotSettings SetIterations(int maxIterations)
         {
-            return new MandelbrotSettings(this.Size, maxIterations, this.Bounds);
+            return new MandelbrotSettings(this.Size, maxIterations, this.Bounds, this.ThreadCount, this.ColorOffset);
         }
 
         /// <summary>
@@ -70,17 +91,18 @@ namespace Mandeldot
         /// </summary>
         public virtual MandelbrotSettings SetBounds(MandelbrotSquareBounds bounds)
         {
-            return new MandelbrotSettings(this.Size, this.MaxIterations, bounds);
+            return new MandelbrotSettings(this.Size, this.MaxIterations, bounds, this.ThreadCount, this.ColorOffset);
         }
 
 
         /// <summary>
-        /// Create a default instance of the MandelbrotSettings class: size 512x512, iterations 500, bounds default.
+        /// Create a default instance of the MandelbrotSettings class: size 512x512, iterations 500, bounds default,
+        /// one thread per processor, colour offset 0.
         /// </summary>
         public static MandelbrotSettings Default
         {
             // A new instance is built on every read, so callers may hold it without sharing.
-            get { return new MandelbrotSettings(new Size(512, 512), 500, MandelbrotSquareBounds.Default); }
+            get { return new MandelbrotSettings(new Size(512, 512), 500, MandelbrotSquareBounds.Default, Environment.ProcessorCount, 0); }
         }
 
         #region Equals and GetHashCode
@@ -100,7 +122,11 @@ namespace Mandeldot
                 &&
                 this.MaxIterations == other.MaxIterations
                 &&
-                this.Size == other.Size;
+                this.Size == other.Size
+                &&
+                this.ThreadCount == other.ThreadCount
+                &&
+                this.ColorOffset == other.ColorOffset;
         }
 
         public override bool Equals(object obj)
@@ -114,10 +140,12 @@ namespace Mandeldot
             // Overflow from the multiply wraps instead of throwing.
             unchecked
             {
-                // Uses the same three fields as Equals, so equal objects hash equally.
+                // Uses the same fields as Equals, so equal objects hash equally.
                 int hashCode = this.Bounds.GetHashCode();
                 hashCode = hashCode * 37 + this.MaxIterations.GetHashCode();
                 hashCode = hashCode * 37 + this.Size.GetHashCode();
+                hashCode = hashCode * 37 + this.ThreadCount;
+                hashCode = hashCode * 37 + this.ColorOffset;
                 return hashCode;
             }
         }

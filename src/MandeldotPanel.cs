@@ -71,12 +71,12 @@ namespace Mandeldot {
                     double parX = drect.Width / (double)_renderer.Settings.Size.Width;
                     double parY = drect.Height / (double)_renderer.Settings.Size.Height;
                     var corner = new Point(
-                        drect.X + (int)(e.Invalid.Location.X * parX + 0.5),
-                        drect.Y + (int) (e.Invalid.Location.Y * parY + 0.5)
+                        drect.X + (int)(e.Invalid.X * parX + 0.5),
+                        drect.Y + (int) (e.Invalid.Y * parY + 0.5)
                     );
                     var size = new Size(
-                        (int) (e.Invalid.Size.Width * parX + 0.5),
-                        (int) (e.Invalid.Size.Height * parY + 0.5)
+                        (int) (e.Invalid.Width * parX + 0.5),
+                        (int) (e.Invalid.Height * parY + 0.5)
                     );
                     var rect = new Rectangle(corner, size);
                     // Rounding the scaled corner and size can drop a row at the edges, so the area
@@ -95,7 +95,7 @@ namespace Mandeldot {
                 }
             };
             // ReSharper restore AccessToDisposedClosure
-            _renderer.RenderAsync();
+            _renderer.RenderAsync(Settings.ThreadCount);
 
             Invalidate();
 
@@ -328,10 +328,10 @@ namespace Mandeldot {
                     MandelbrotSquareBounds bounds;
 
                     if (_dragMode != DragMode.Pan) {
-                        bounds = _renderer.GetBoundsForSelectRect(_GetDrawRect(), _GetDragRect());
+                        bounds = _renderer.GetBoundsForSelectRect(_ToInt32Rect(_GetDrawRect()), _ToInt32Rect(_GetDragRect()));
                     }
                     else {
-                        bounds = _renderer.GetBoundsForOffset(_GetDrawRect(), _ptDragCur.X - _ptDragStart.Value.X, _ptDragCur.Y - _ptDragStart.Value.Y);
+                        bounds = _renderer.GetBoundsForOffset(_ToInt32Rect(_GetDrawRect()), _ptDragCur.X - _ptDragStart.Value.X, _ptDragCur.Y - _ptDragStart.Value.Y);
                     }
 
                     Settings = Settings.SetBounds(bounds);
@@ -382,6 +382,10 @@ namespace Mandeldot {
             int h = (int) (Settings.Size.Height*par + 0.5);
 
             return new Rectangle((ClientSize.Width - w)/2, (ClientSize.Height - h)/2, w, h);
+        }
+
+        private static System.Windows.Int32Rect _ToInt32Rect(Rectangle rect) {
+            return new System.Windows.Int32Rect(rect.X, rect.Y, rect.Width, rect.Height);
         }
 
         protected override void OnClientSizeChanged(EventArgs e) {
