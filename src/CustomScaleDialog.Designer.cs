@@ -29,10 +29,9 @@ namespace Mandeldot
         private void InitializeComponent()
         {
             this.scaleLabel = new System.Windows.Forms.Label();
-            this.scaleNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.scaleTextBox = new System.Windows.Forms.TextBox();
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.scaleNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // 
             // scaleLabel
@@ -42,24 +41,21 @@ namespace Mandeldot
             this.scaleLabel.Name = "scaleLabel";
             this.scaleLabel.Text = "Scale (%):";
             // 
-            // scaleNumericUpDown
+            // scaleTextBox
             // 
-            this.scaleNumericUpDown.Location = new System.Drawing.Point(104, 12);
-            this.scaleNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            this.scaleNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.scaleNumericUpDown.Name = "scaleNumericUpDown";
-            this.scaleNumericUpDown.Size = new System.Drawing.Size(80, 22);
-            this.scaleNumericUpDown.TabIndex = 0;
-            this.scaleNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
+            this.scaleTextBox.Location = new System.Drawing.Point(104, 12);
+            this.scaleTextBox.Name = "scaleTextBox";
+            this.scaleTextBox.Size = new System.Drawing.Size(80, 22);
+            this.scaleTextBox.TabIndex = 0;
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(28, 48);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 26);
             this.okButton.TabIndex = 1;
             this.okButton.Text = "OK";
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
             // 
             // cancelButton
             // 
@@ -76,7 +72,7 @@ namespace Mandeldot
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(198, 86);
             this.Controls.Add(this.scaleLabel);
-            this.Controls.Add(this.scaleNumericUpDown);
+            this.Controls.Add(this.scaleTextBox);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -86,7 +82,6 @@ namespace Mandeldot
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Custom Scale";
-            ((System.ComponentModel.ISupportInitialize)(this.scaleNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -94,7 +89,7 @@ namespace Mandeldot
         #endregion
 
         private System.Windows.Forms.Label scaleLabel;
-        private System.Windows.Forms.NumericUpDown scaleNumericUpDown;
+        private System.Windows.Forms.TextBox scaleTextBox;
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
     }

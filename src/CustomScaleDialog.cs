@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace Mandeldot
@@ -7,6 +8,8 @@ namespace Mandeldot
     /// </summary>
     public partial class CustomScaleDialog : Form
     {
+        private int _viewScale;
+
         public CustomScaleDialog()
         {
             InitializeComponent();
@@ -14,8 +17,26 @@ namespace Mandeldot
 
         public int ViewScale
         {
-            get { return (int)scaleNumericUpDown.Value; }
-            set { scaleNumericUpDown.Value = value; }
+            get { return _viewScale; }
+            set
+            {
+                _viewScale = value;
+                scaleTextBox.Text = value.ToString();
+            }
+        }
+
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            int scale;
+            if (int.TryParse(scaleTextBox.Text, out scale) && scale >= 1)
+            {
+                _viewScale = scale;
+                DialogResult = DialogResult.OK;
+            }
+            else
+            {
+                MessageBox.Show(this, "The scale must be a whole number of 1 or more.", "Custom Scale");
+            }
         }
     }
 }

@@ -29,15 +29,15 @@ namespace Mandeldot
         private void InitializeComponent()
         {
             this.widthLabel = new System.Windows.Forms.Label();
-            this.widthNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.widthTextBox = new System.Windows.Forms.TextBox();
             this.heightLabel = new System.Windows.Forms.Label();
-            this.heightNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.heightTextBox = new System.Windows.Forms.TextBox();
             this.iterationsLabel = new System.Windows.Forms.Label();
-            this.iterationsNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.iterationsTextBox = new System.Windows.Forms.TextBox();
             this.threadsLabel = new System.Windows.Forms.Label();
-            this.threadsNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.threadsTextBox = new System.Windows.Forms.TextBox();
             this.colorOffsetLabel = new System.Windows.Forms.Label();
-            this.colorOffsetNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.colorOffsetTextBox = new System.Windows.Forms.TextBox();
             this.centeredCheckBox = new System.Windows.Forms.CheckBox();
             this.realLabel = new System.Windows.Forms.Label();
             this.realTextBox = new System.Windows.Forms.TextBox();
@@ -47,11 +47,6 @@ namespace Mandeldot
             this.sideTextBox = new System.Windows.Forms.TextBox();
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.widthNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.iterationsNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.threadsNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.colorOffsetNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // 
             // widthLabel
@@ -61,14 +56,12 @@ namespace Mandeldot
             this.widthLabel.Name = "widthLabel";
             this.widthLabel.Text = "Image width:";
             // 
-            // widthNumericUpDown
+            // widthTextBox
             // 
-            this.widthNumericUpDown.Location = new System.Drawing.Point(160, 12);
-            this.widthNumericUpDown.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
-            this.widthNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.widthNumericUpDown.Name = "widthNumericUpDown";
-            this.widthNumericUpDown.Size = new System.Drawing.Size(200, 22);
-            this.widthNumericUpDown.TabIndex = 0;
+            this.widthTextBox.Location = new System.Drawing.Point(160, 12);
+            this.widthTextBox.Name = "widthTextBox";
+            this.widthTextBox.Size = new System.Drawing.Size(200, 22);
+            this.widthTextBox.TabIndex = 0;
             // 
             // heightLabel
             // 
@@ -77,14 +70,12 @@ namespace Mandeldot
             this.heightLabel.Name = "heightLabel";
             this.heightLabel.Text = "Image height:";
             // 
-            // heightNumericUpDown
+            // heightTextBox
             // 
-            this.heightNumericUpDown.Location = new System.Drawing.Point(160, 42);
-            this.heightNumericUpDown.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
-            this.heightNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.heightNumericUpDown.Name = "heightNumericUpDown";
-            this.heightNumericUpDown.Size = new System.Drawing.Size(200, 22);
-            this.heightNumericUpDown.TabIndex = 1;
+            this.heightTextBox.Location = new System.Drawing.Point(160, 42);
+            this.heightTextBox.Name = "heightTextBox";
+            this.heightTextBox.Size = new System.Drawing.Size(200, 22);
+            this.heightTextBox.TabIndex = 1;
             // 
             // iterationsLabel
             // 
@@ -93,14 +84,12 @@ namespace Mandeldot
             this.iterationsLabel.Name = "iterationsLabel";
             this.iterationsLabel.Text = "Maximum iterations:";
             // 
-            // iterationsNumericUpDown
+            // iterationsTextBox
             // 
-            this.iterationsNumericUpDown.Location = new System.Drawing.Point(160, 72);
-            this.iterationsNumericUpDown.Maximum = new decimal(new int[] { 2147483647, 0, 0, 0 });
-            this.iterationsNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.iterationsNumericUpDown.Name = "iterationsNumericUpDown";
-            this.iterationsNumericUpDown.Size = new System.Drawing.Size(200, 22);
-            this.iterationsNumericUpDown.TabIndex = 2;
+            this.iterationsTextBox.Location = new System.Drawing.Point(160, 72);
+            this.iterationsTextBox.Name = "iterationsTextBox";
+            this.iterationsTextBox.Size = new System.Drawing.Size(200, 22);
+            this.iterationsTextBox.TabIndex = 2;
             // 
             // threadsLabel
             // 
@@ -109,14 +98,12 @@ namespace Mandeldot
             this.threadsLabel.Name = "threadsLabel";
             this.threadsLabel.Text = "Threads:";
             // 
-            // threadsNumericUpDown
+            // threadsTextBox
             // 
-            this.threadsNumericUpDown.Location = new System.Drawing.Point(160, 102);
-            this.threadsNumericUpDown.Maximum = new decimal(new int[] { 1024, 0, 0, 0 });
-            this.threadsNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.threadsNumericUpDown.Name = "threadsNumericUpDown";
-            this.threadsNumericUpDown.Size = new System.Drawing.Size(200, 22);
-            this.threadsNumericUpDown.TabIndex = 3;
+            this.threadsTextBox.Location = new System.Drawing.Point(160, 102);
+            this.threadsTextBox.Name = "threadsTextBox";
+            this.threadsTextBox.Size = new System.Drawing.Size(200, 22);
+            this.threadsTextBox.TabIndex = 3;
             // 
             // colorOffsetLabel
             // 
@@ -125,14 +112,12 @@ namespace Mandeldot
             this.colorOffsetLabel.Name = "colorOffsetLabel";
             this.colorOffsetLabel.Text = "Colour offset:";
             // 
-            // colorOffsetNumericUpDown
+            // colorOffsetTextBox
             // 
-            this.colorOffsetNumericUpDown.Location = new System.Drawing.Point(160, 132);
-            this.colorOffsetNumericUpDown.Maximum = new decimal(new int[] { 2147483647, 0, 0, 0 });
-            this.colorOffsetNumericUpDown.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
-            this.colorOffsetNumericUpDown.Name = "colorOffsetNumericUpDown";
-            this.colorOffsetNumericUpDown.Size = new System.Drawing.Size(200, 22);
-            this.colorOffsetNumericUpDown.TabIndex = 4;
+            this.colorOffsetTextBox.Location = new System.Drawing.Point(160, 132);
+            this.colorOffsetTextBox.Name = "colorOffsetTextBox";
+            this.colorOffsetTextBox.Size = new System.Drawing.Size(200, 22);
+            this.colorOffsetTextBox.TabIndex = 4;
             // 
             // centeredCheckBox
             // 
@@ -209,15 +194,15 @@ namespace Mandeldot
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(374, 326);
             this.Controls.Add(this.widthLabel);
-            this.Controls.Add(this.widthNumericUpDown);
+            this.Controls.Add(this.widthTextBox);
             this.Controls.Add(this.heightLabel);
-            this.Controls.Add(this.heightNumericUpDown);
+            this.Controls.Add(this.heightTextBox);
             this.Controls.Add(this.iterationsLabel);
-            this.Controls.Add(this.iterationsNumericUpDown);
+            this.Controls.Add(this.iterationsTextBox);
             this.Controls.Add(this.threadsLabel);
-            this.Controls.Add(this.threadsNumericUpDown);
+            this.Controls.Add(this.threadsTextBox);
             this.Controls.Add(this.colorOffsetLabel);
-            this.Controls.Add(this.colorOffsetNumericUpDown);
+            this.Controls.Add(this.colorOffsetTextBox);
             this.Controls.Add(this.centeredCheckBox);
             this.Controls.Add(this.realLabel);
             this.Controls.Add(this.realTextBox);
@@ -234,11 +219,6 @@ namespace Mandeldot
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Options";
-            ((System.ComponentModel.ISupportInitialize)(this.widthNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.heightNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.iterationsNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.threadsNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.colorOffsetNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -246,15 +226,15 @@ namespace Mandeldot
         #endregion
 
         private System.Windows.Forms.Label widthLabel;
-        private System.Windows.Forms.NumericUpDown widthNumericUpDown;
+        private System.Windows.Forms.TextBox widthTextBox;
         private System.Windows.Forms.Label heightLabel;
-        private System.Windows.Forms.NumericUpDown heightNumericUpDown;
+        private System.Windows.Forms.TextBox heightTextBox;
         private System.Windows.Forms.Label iterationsLabel;
-        private System.Windows.Forms.NumericUpDown iterationsNumericUpDown;
+        private System.Windows.Forms.TextBox iterationsTextBox;
         private System.Windows.Forms.Label threadsLabel;
-        private System.Windows.Forms.NumericUpDown threadsNumericUpDown;
+        private System.Windows.Forms.TextBox threadsTextBox;
         private System.Windows.Forms.Label colorOffsetLabel;
-        private System.Windows.Forms.NumericUpDown colorOffsetNumericUpDown;
+        private System.Windows.Forms.TextBox colorOffsetTextBox;
         private System.Windows.Forms.CheckBox centeredCheckBox;
         private System.Windows.Forms.Label realLabel;
         private System.Windows.Forms.TextBox realTextBox;

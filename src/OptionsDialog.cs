@@ -10,6 +10,7 @@ namespace Mandeldot
     /// </summary>
     public partial class OptionsDialog : Form
     {
+        private MandelbrotSettings _settings;
         private MandelbrotSquareBounds _bounds = MandelbrotSquareBounds.Default;
         private bool _centered;
         private string[] _shownBoundsTexts;
@@ -20,22 +21,20 @@ namespace Mandeldot
             _shownBoundsTexts = _GetBoundsTexts();
         }
 
+        /// <summary>
+        /// The settings shown, and after OK the settings entered.
+        /// </summary>
         public MandelbrotSettings Settings
         {
-            get
-            {
-                return new MandelbrotSettings(
-                    new System.Windows.Size((int)widthNumericUpDown.Value, (int)heightNumericUpDown.Value),
-                    (int)iterationsNumericUpDown.Value, _bounds, (int)threadsNumericUpDown.Value,
-                    (int)colorOffsetNumericUpDown.Value);
-            }
+            get { return _settings; }
             set
             {
-                widthNumericUpDown.Value = (decimal)value.Size.Width;
-                heightNumericUpDown.Value = (decimal)value.Size.Height;
-                iterationsNumericUpDown.Value = value.MaxIterations;
-                threadsNumericUpDown.Value = value.ThreadCount;
-                colorOffsetNumericUpDown.Value = value.ColorOffset;
+                _settings = value;
+                widthTextBox.Text = value.Size.Width.ToString();
+                heightTextBox.Text = value.Size.Height.ToString();
+                iterationsTextBox.Text = value.MaxIterations.ToString();
+                threadsTextBox.Text = value.ThreadCount.ToString();
+                colorOffsetTextBox.Text = value.ColorOffset.ToString();
                 _bounds = value.Bounds;
                 _ShowBounds();
             }
@@ -106,12 +105,28 @@ namespace Mandeldot
             _ShowBounds();
         }
 
+        private static bool _TryReadInt(TextBox textBox, int minimum, out int value)
+        {
+            return int.TryParse(textBox.Text, out value) && value >= minimum;
+        }
+
         private void okButton_Click(object sender, EventArgs e)
         {
-            if (_TryReadBounds())
+            int width, height, iterations, threads, colorOffset;
+            if (_TryReadInt(widthTextBox, 1, out width) && _TryReadInt(heightTextBox, 1, out height)
+                && _TryReadInt(iterationsTextBox, 1, out iterations) && _TryReadInt(threadsTextBox, 1, out threads)
+                && _TryReadInt(colorOffsetTextBox, 0, out colorOffset) && _TryReadBounds())
+            {
+                _settings = new MandelbrotSettings(new System.Windows.Size(width, height), iterations, _bounds, threads, colorOffset);
                 DialogResult = DialogResult.OK;
+            }
             else
-                MessageBox.Show(this, "The bounds must be numbers, and the side or radius must not be negative.", "Options");
+            {
+                MessageBox.Show(this,
+                    "Width, height, iterations and threads must be whole numbers of 1 or more, and the colour offset one of 0 or more. " +
+                    "The bounds must be numbers, and the side or radius must not be negative.",
+                    "Options");
+            }
         }
     }
 }

@@ -19,10 +19,9 @@ namespace Harveyosity.Util.Forms
         private void InitializeComponent()
         {
             this.qualityLabel = new System.Windows.Forms.Label();
-            this.qualityNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.qualityTextBox = new System.Windows.Forms.TextBox();
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.qualityNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // 
             // qualityLabel
@@ -32,21 +31,21 @@ namespace Harveyosity.Util.Forms
             this.qualityLabel.Name = "qualityLabel";
             this.qualityLabel.Text = "JPEG quality (0 to 100):";
             // 
-            // qualityNumericUpDown
+            // qualityTextBox
             // 
-            this.qualityNumericUpDown.Location = new System.Drawing.Point(180, 12);
-            this.qualityNumericUpDown.Name = "qualityNumericUpDown";
-            this.qualityNumericUpDown.Size = new System.Drawing.Size(80, 22);
-            this.qualityNumericUpDown.TabIndex = 0;
+            this.qualityTextBox.Location = new System.Drawing.Point(180, 12);
+            this.qualityTextBox.Name = "qualityTextBox";
+            this.qualityTextBox.Size = new System.Drawing.Size(80, 22);
+            this.qualityTextBox.TabIndex = 0;
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(104, 48);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 26);
             this.okButton.TabIndex = 1;
             this.okButton.Text = "OK";
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
             // 
             // cancelButton
             // 
@@ -63,7 +62,7 @@ namespace Harveyosity.Util.Forms
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(274, 86);
             this.Controls.Add(this.qualityLabel);
-            this.Controls.Add(this.qualityNumericUpDown);
+            this.Controls.Add(this.qualityTextBox);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -73,7 +72,6 @@ namespace Harveyosity.Util.Forms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "JPEG Quality";
-            ((System.ComponentModel.ISupportInitialize)(this.qualityNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -81,7 +79,7 @@ namespace Harveyosity.Util.Forms
         #endregion
 
         private System.Windows.Forms.Label qualityLabel;
-        private System.Windows.Forms.NumericUpDown qualityNumericUpDown;
+        private System.Windows.Forms.TextBox qualityTextBox;
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
     }
