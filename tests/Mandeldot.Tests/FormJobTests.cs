@@ -213,6 +213,8 @@ namespace Mandeldot.Tests
 
                 Ui.Menu(_form, "View", "Zoom", "50%").PerformClick();
                 Assert.Equal(new Size(256, 256), _panel.ClientSize);
+                Ui.Menu(_form, "View", "Fit window to image").PerformClick();
+                Assert.Equal(new Size(256, _form.MainMenuStrip.Height + 256), _form.ClientSize);
 
                 Ui.WhenShown("Custom Scale", dialog =>
                 {
@@ -226,6 +228,21 @@ namespace Mandeldot.Tests
                 Ui.Menu(_form, "View", "Fit to window").PerformClick();
                 Assert.True(Properties.Settings.Default.FitToWindow);
                 Assert.Equal(DockStyle.Fill, _panel.Dock);
+            });
+        }
+
+        [Fact]
+        public void Exit_ClosesTheWindowAndSavesTheSettings()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Menu(_form, "View", "Zoom out").PerformClick();
+                Ui.Menu(_form, "File", "Exit").PerformClick();
+
+                Assert.True(_form.IsDisposed);
+                Properties.Settings.Default.Reload();
+                Assert.Equal(0.75, Properties.Settings.Default.ViewScale);
+                Assert.False(Properties.Settings.Default.UseDefault);
             });
         }
 

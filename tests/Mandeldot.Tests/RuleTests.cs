@@ -17,11 +17,13 @@ namespace Mandeldot.Tests
         {
             var renderer = new MandelbrotRenderer(new MandelbrotSettings(size, 50, bounds, 2, colorOffset));
             // Rows are coloured on the thread that started the render, as on the program's UI
-            // thread; the render's task ends after the last of them.
+            // thread, each before it is reported.
+            int rows = 0;
+            renderer.RenderUpdate += (s, e) => rows += e.Invalid.Height;
             Ui.Run(() =>
             {
-                var task = renderer.RenderAsync(2);
-                Ui.PumpUntil(() => task.IsCompleted);
+                renderer.RenderAsync(2);
+                Ui.PumpUntil(() => rows == (int)size.Height);
             });
             return renderer;
         }
