@@ -507,7 +507,7 @@ namespace Mandeldot
 
       if(dialog.ShowDialog(this) == true)
       {
-        Mandeldot.Properties.Settings.Default.SavePath = dialog.InitialDirectory;
+        Mandeldot.Properties.Settings.Default.SavePath = System.IO.Path.GetDirectoryName(dialog.FileName) ?? dialog.InitialDirectory;
         Mandeldot.Properties.Settings.Default.SaveFormat = dialog.FilterIndex;
 
         Action<string> saveAction = null;

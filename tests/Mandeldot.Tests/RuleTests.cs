@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows;
@@ -110,6 +111,20 @@ namespace Mandeldot.Tests
                 var error = Assert.Throws<AggregateException>(() => task.Wait(10000));
                 Assert.IsAssignableFrom<OperationCanceledException>(error.InnerException);
             }
+        }
+
+        [Fact]
+        public void WpfSettings_RoundTripThroughTheirStoredTextAndKeepTheirTypeWhenSet()
+        {
+            var settings = new WpfMandelbrotSettings(new System.Windows.Size(640, 480), 700,
+                new MandelbrotSquareBounds(-0.12345678901234567, 0.1 + 0.2, 1e-300), 5);
+            var converter = TypeDescriptor.GetConverter(typeof(WpfMandelbrotSettings));
+
+            var text = converter.ConvertToInvariantString(settings);
+            Assert.Equal(settings, converter.ConvertFromInvariantString(text));
+
+            var zoomed = settings.SetBounds(MandelbrotSquareBounds.Default).SetSize(new System.Windows.Size(1, 2)).SetIterations(3);
+            Assert.Equal(new WpfMandelbrotSettings(new System.Windows.Size(1, 2), 3, MandelbrotSquareBounds.Default, 5), zoomed);
         }
 
         [Theory]
