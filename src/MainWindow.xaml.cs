@@ -370,7 +370,7 @@ namespace Mandeldot
     /// </summary>
     protected override void OnKeyDown(KeyEventArgs e)
     {
-      switch(e.Key)
+      switch(e.Key == Key.System ? e.SystemKey : e.Key)
       {
         case Key.LeftShift:
         case Key.RightShift:
@@ -399,7 +399,7 @@ namespace Mandeldot
 
     protected override void OnKeyUp(KeyEventArgs e)
     {
-      switch(e.Key)
+      switch(e.Key == Key.System ? e.SystemKey : e.Key)
       {
         case Key.LeftShift:
         case Key.RightShift:

@@ -568,7 +568,7 @@ namespace Mandeldot
                     _SetMaximumSize(WindowState == FormWindowState.Maximized);
                 }
             }
-            Properties.Settings.Default.ShowStatus = statusStrip1.Visible;
+            Properties.Settings.Default.ShowStatus = ctrl.Checked;
         }
 
         private void _InitDragModeMenu()

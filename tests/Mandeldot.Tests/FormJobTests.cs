@@ -19,6 +19,8 @@ namespace Mandeldot.Tests
         {
             Ui.Run(() =>
             {
+                // Mono's Reset resets only the values already loaded, so they are loaded first.
+                _ = Properties.Settings.Default.UseDefault;
                 Properties.Settings.Default.Reset();
                 _form = new MandeldotForm();
                 _form.Show();
@@ -281,6 +283,7 @@ namespace Mandeldot.Tests
         {
             Ui.Run(() =>
             {
+                Ui.Menu(_form, "View", "Show status").PerformClick();
                 Ui.Menu(_form, "View", "Zoom in").PerformClick();
                 _Key(Keys.Return);
                 _WaitForRender();
@@ -296,6 +299,15 @@ namespace Mandeldot.Tests
                     var panel = Ui.Find<MandeldotPanel>(next, "drawPanel1");
                     Assert.Equal(settings, panel.Settings);
                     Ui.PumpUntil(() => !panel.Rendering);
+                    Ui.Menu(next, "File", "Exit").PerformClick();
+                }
+
+                Properties.Settings.Default.Reload();
+                Assert.True(Properties.Settings.Default.ShowStatus);
+                using (var third = new MandeldotForm())
+                {
+                    third.Show();
+                    Assert.True(Ui.Find<StatusStrip>(third, "statusStrip1").Visible);
                 }
             });
         }
