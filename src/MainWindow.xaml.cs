@@ -85,6 +85,7 @@ namespace Mandeldot
     private DragMode? _dragModeOverride;
     private double _minSide;
     private bool _settingsDirty;
+    private bool _renderCanceledByUser;
     private MouseDrag _mouseDrag;
 
     public MainWindow()
@@ -473,6 +474,7 @@ namespace Mandeldot
       }
       else
       {
+        _renderCanceledByUser = true;
         _renderShim.CancelRender();
       }
     }
@@ -628,11 +630,13 @@ namespace Mandeldot
 
     private async Task _RenderAsync()
     {
+      _renderCanceledByUser = false;
       try
       {
         await _renderShim.RenderAsync();
       }
-      catch(OperationCanceledException)
+      // A render cancelled so that a settings change can restart it is not reported.
+      catch(OperationCanceledException) when(_renderCanceledByUser)
       {
         // The message is queued to the dispatcher and not awaited, so the render method returns
         // without waiting for the dialog.

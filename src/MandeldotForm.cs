@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -222,9 +223,9 @@ namespace Mandeldot
 
         private static string _FormatBounds(MandelbrotSquareBounds bounds)
         {
-            // Tab-separated and written with the current culture, which matches what _ParseBounds
-            // reads back with double.Parse.
-            return string.Format("{0}\t{1}\t{2}", bounds.RealMin, bounds.ImaginaryMin, bounds.Side);
+            // Tab-separated and written in the invariant culture with 17 significant digits, so
+            // _ParseBounds reads back the exact doubles.
+            return string.Format(CultureInfo.InvariantCulture, "{0:G17}\t{1:G17}\t{2:G17}", bounds.RealMin, bounds.ImaginaryMin, bounds.Side);
         }
 
         private static MandelbrotSquareBounds _ParseBounds(string bounds)
@@ -232,7 +233,8 @@ namespace Mandeldot
             // Throws if there are fewer than three fields or a field does not parse; OnLoad
             // catches this.
             string[] values = bounds.Split('\t');
-            return new MandelbrotSquareBounds(double.Parse(values[0]), double.Parse(values[1]), double.Parse(values[2]));
+            var invariant = CultureInfo.InvariantCulture;
+            return new MandelbrotSquareBounds(double.Parse(values[0], NumberStyles.Float, invariant), double.Parse(values[1], NumberStyles.Float, invariant), double.Parse(values[2], NumberStyles.Float, invariant));
         }
         #endregion
 

@@ -274,6 +274,7 @@ namespace Mandeldot {
             rect.Inflate(-1, -1);
             rgn.Exclude(rect);
             Invalidate(rgn);
+            rgn.Dispose();
         }
 
         private Rectangle _GetDragRect() {

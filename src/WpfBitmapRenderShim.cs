@@ -178,9 +178,8 @@ namespace Mandeldot
             // image shows at its pixel size on a high-DPI display. The format is Pbgra32, so each
             // pixel takes four bytes in B, G, R, A order.
             Image = new WriteableBitmap((int)_renderer.Settings.Size.Width, (int)_renderer.Settings.Size.Height, 96d * DisplayScale.Width, 96d * DisplayScale.Height, PixelFormats.Pbgra32, null);
-            // The buffer holds one full back-buffer row, stride bytes long. _FlushPixels fills it
-            // and copies it over a whole row, so pixels outside the invalid columns are written
-            // from whatever the buffer last held.
+            // The buffer holds one full back-buffer row, stride bytes long. _FlushPixels fills the
+            // invalid columns of it and copies only those columns into the row.
             _lineBuffer = new byte[Image.BackBufferStride];
         }
 
@@ -344,9 +343,9 @@ namespace Mandeldot
                             _lineBuffer[writeOffset + 3] = color.A;
                         }
 
-                        // The row is copied to BackBuffer + stride * y, so row y = 2 with a stride
-                        // of 2400 starts 4800 bytes in.
-                        Marshal.Copy(_lineBuffer, 0, Image.BackBuffer + Image.BackBufferStride * y, _lineBuffer.Length);
+                        // The invalid columns are copied to BackBuffer + stride * y + 4 * X, so row
+                        // y = 2 with a stride of 2400 starts 4800 bytes in.
+                        Marshal.Copy(_lineBuffer, e.Invalid.X * 4, Image.BackBuffer + Image.BackBufferStride * y + e.Invalid.X * 4, e.Invalid.Width * 4);
                     }
 
                     // Only the updated rectangle is marked dirty, so WPF refreshes just that area

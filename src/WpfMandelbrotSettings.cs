@@ -77,7 +77,7 @@ namespace Mandeldot
             if (destinationType != typeof(string) || settings == null)
                 return base.ConvertTo(context, culture, value, destinationType);
 
-            return string.Format(CultureInfo.InvariantCulture, "{0:R} {1:R} {2} {3:R} {4:R} {5:R} {6}",
+            return string.Format(CultureInfo.InvariantCulture, "{0:G17} {1:G17} {2} {3:G17} {4:G17} {5:G17} {6}",
                 settings.Size.Width, settings.Size.Height, settings.MaxIterations,
                 settings.Bounds.RealMin, settings.Bounds.ImaginaryMin, settings.Bounds.Side, settings.ColorOffset);
         }
