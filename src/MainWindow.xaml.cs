@@ -429,11 +429,11 @@ namespace Mandeldot
       if(CanZoomRenderOut)
       {
         var currentBounds = _renderShim.Settings.Bounds.ToCentered();
-        var min = Math.Min(MandelbrotCenteredBounds.Default.MinRadius, currentBounds.MinRadius * 2);
-        var delta = MandelbrotCenteredBounds.Default.MinRadius - min;
+        var radius = Math.Min(MandelbrotCenteredBounds.Default.MinRadius, currentBounds.MinRadius * 2);
+        var delta = MandelbrotCenteredBounds.Default.MinRadius - radius;
         var real = Math.Max(MandelbrotCenteredBounds.Default.RealCenter - delta, Math.Min(MandelbrotCenteredBounds.Default.RealCenter + delta, currentBounds.RealCenter));
         var imaginary = Math.Max(MandelbrotCenteredBounds.Default.ImaginaryCenter - delta, Math.Min(MandelbrotCenteredBounds.Default.ImaginaryCenter + delta, currentBounds.ImaginaryCenter));
-        var centeredBounds = new MandelbrotCenteredBounds(real, imaginary, min);
+        var centeredBounds = new MandelbrotCenteredBounds(real, imaginary, radius);
 
         _SetNewBounds(centeredBounds.ToSquare());
       }

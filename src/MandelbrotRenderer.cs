@@ -159,11 +159,11 @@ namespace Mandeldot
             var oldSettings = _currentRenderSettings;
             this._currentRenderSettings = new MandelbrotSettings(this.Settings);
             // True when the new settings equal the previous ones.
-            bool settingsChanged = oldSettings == _currentRenderSettings;
+            bool settingsUnchanged = oldSettings == _currentRenderSettings;
             bool renderComplete = _rowIsComplete != null && _rowIsComplete.All(b => b);
 
             // Do nothing if the renderers are the same and it's complete
-            if (settingsChanged && renderComplete)
+            if (settingsUnchanged && renderComplete)
             {
                 // Nothing to compute, so the whole image is reported invalid so it can be redrawn
                 // from the buffer.
@@ -182,7 +182,7 @@ namespace Mandeldot
                 _computeBuffer = new int[(int)_currentRenderSettings.Size.Width, (int)_currentRenderSettings.Size.Height];
                 _rowIsComplete = new bool[(int)_currentRenderSettings.Size.Height];
             }
-            else if (!settingsChanged)
+            else if (!settingsUnchanged)
             {
                 // If the settings changed, the rows that have already been computed are no longer valid
                 for (int i = 0; i < _rowIsComplete.Length; i++) _rowIsComplete[i] = false;
@@ -536,8 +536,7 @@ namespace Mandeldot
                 if (z.Real * z.Real + z.Imaginary * z.Imaginary > 4) return i;
 
                 double real = z.Real * z.Real - z.Imaginary * z.Imaginary;
-                double imaginary = z.Imaginary * z.Real;
-                imaginary *= 2;
+                double imaginary = z.Imaginary * z.Real * 2;
                 z = new ComplexDouble(real + c.Real, imaginary + c.Imaginary);
             }
             return maxIterations;

@@ -146,9 +146,9 @@ namespace Mandeldot {
                 // This is the slack between the default radius and the new radius. The center is
                 // clamped to within that slack of the default center, which keeps the new view
                 // inside the default one.
-                double newSide = MandelbrotCenteredBounds.Default.MinRadius - radius;
-                double cr = Math.Max(MandelbrotCenteredBounds.Default.RealCenter - newSide, Math.Min(MandelbrotCenteredBounds.Default.RealCenter + newSide, curBounds.RealCenter)),
-                       ci = Math.Max(MandelbrotCenteredBounds.Default.ImaginaryCenter - newSide, Math.Min(MandelbrotCenteredBounds.Default.ImaginaryCenter + newSide, curBounds.ImaginaryCenter));
+                double centerSlack = MandelbrotCenteredBounds.Default.MinRadius - radius;
+                double cr = Math.Max(MandelbrotCenteredBounds.Default.RealCenter - centerSlack, Math.Min(MandelbrotCenteredBounds.Default.RealCenter + centerSlack, curBounds.RealCenter)),
+                       ci = Math.Max(MandelbrotCenteredBounds.Default.ImaginaryCenter - centerSlack, Math.Min(MandelbrotCenteredBounds.Default.ImaginaryCenter + centerSlack, curBounds.ImaginaryCenter));
 
                 var newBounds = new MandelbrotCenteredBounds(cr, ci, radius);
                 _SetNewBounds(newBounds);
